@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace kawagarasu
+{
+	/// <summary>
+	/// グループの追加・名前変更・削除とHTMLファイル名の編集。
+	/// OKで反映し、名前を変えたグループのページは新しい名前に、削除したグループのページは空のグループにする。
+	/// </summary>
+	public class GroupEditForm : Form
+	{
+		DSKS ds;
+		string allPageHtml;
+		DataTable work = new DataTable("GroupEdit");
+		DataGridView grid = new DataGridView();
+
+		public GroupEditForm(DSKS ds, string allPageHtml)
+		{
+			this.ds = ds;
+			this.allPageHtml = allPageHtml;
+			work.Columns.Add("OldName", typeof(string));
+			work.Columns.Add("GroupName", typeof(string));
+			work.Columns.Add("FileName", typeof(string));
+			foreach(DataRow row in ds.GroupDef.Select("", "no")) {
+				work.Rows.Add(row["GroupName"], row["GroupName"], row["FileName"]);
+			}
+			Text = "グループ編集";
+			Size = new Size(480, 320);
+			grid.DataSource = work;
+			grid.Dock = DockStyle.Fill;
+			grid.DataBindingComplete += delegate {
+				grid.Columns["OldName"].Visible = false;
+				grid.Columns["GroupName"].HeaderText = "グループ名";
+				grid.Columns["FileName"].HeaderText = "HTMLファイル名";
+			};
+			Button btnOk = new Button();
+			btnOk.Name = "btnOk";
+			btnOk.Text = "OK";
+			btnOk.Click += new EventHandler(btnOk_Click);
+			Button btnCancel = new Button();
+			btnCancel.Text = "キャンセル";
+			btnCancel.DialogResult = DialogResult.Cancel;
+			FlowLayoutPanel buttons = new FlowLayoutPanel();
+			buttons.Dock = DockStyle.Bottom;
+			buttons.FlowDirection = FlowDirection.RightToLeft;
+			buttons.Height = 32;
+			buttons.Controls.Add(btnCancel);
+			buttons.Controls.Add(btnOk);
+			Controls.Add(grid);
+			Controls.Add(buttons);
+			AcceptButton = btnOk;
+			CancelButton = btnCancel;
+		}
+
+		void btnOk_Click(object sender, EventArgs e)
+		{
+			grid.EndEdit();
+			Dictionary<string, string> names = new Dictionary<string, string>();
+			Dictionary<string, string> files = new Dictionary<string, string>();
+			foreach(DataRow row in work.Select()) {
+				string name = row["GroupName"] as string;
+				string file = row["FileName"] as string;
+				if(String.IsNullOrEmpty(name) || String.IsNullOrEmpty(file)) {
+					MessageBox.Show("グループ名とHTMLファイル名を入力してください。");
+					return;
+				}
+				if(file == allPageHtml) {
+					MessageBox.Show(file + " は全てのページを表示するHTMLのファイル名のため使用できません。");
+					return;
+				}
+				if(names.ContainsKey(name) || files.ContainsKey(file)) {
+					MessageBox.Show("グループ名とHTMLファイル名は重複できません。");
+					return;
+				}
+				names[name] = name;
+				files[file] = file;
+			}
+			if(names.Count == 0) {
+				MessageBox.Show("グループを1つ以上登録してください。");
+				return;
+			}
+			Dictionary<string, string> renamed = new Dictionary<string, string>();
+			foreach(DataRow row in work.Select()) {
+				if(!row.IsNull("OldName")) renamed[(string)row["OldName"]] = (string)row["GroupName"];
+			}
+			foreach(DSKS.PageRow page in ds.Page.Select()) {
+				if(page.IsNull("Group")) continue;
+				string newName;
+				page.Group = renamed.TryGetValue(page.Group, out newName) ? newName : "";
+			}
+			foreach(DataRow row in ds.GroupDef.Select()) {
+				row.Delete();
+			}
+			ds.GroupDef.AcceptChanges();
+			foreach(DataRow row in work.Select()) {
+				DSKS.GroupDefRow def = ds.GroupDef.NewGroupDefRow();
+				def.GroupName = (string)row["GroupName"];
+				def.FileName = (string)row["FileName"];
+				ds.GroupDef.AddGroupDefRow(def);
+			}
+			DialogResult = DialogResult.OK;
+		}
+	}
+}
