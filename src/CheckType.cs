@@ -15,7 +15,7 @@ namespace kawagarasu
 
 		public static CheckType getInstance(byte[] body, WebHeaderCollection headers, string charset)
 		{
-			string contentType = headers == null ? null : headers[HttpResponseHeader.ContentType];
+			string contentType = headers == null ? null : headers["Content-Type"];
 			if(charset == null || charset.Trim() == string.Empty) {
 				Match m = Regex.Match(contentType ?? "", "charset\\s*=\\s*\"?([^\";\\s]+)", RegexOptions.IgnoreCase);
 				charset = m.Success ? m.Groups[1].Value : null;

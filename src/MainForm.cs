@@ -3563,7 +3563,7 @@ namespace kawagarasu
 				string url = (string)row.Cells[COL_IDX_URL].Value;
 				// Removing the grid row deletes the bound Page row. deleteRow then removes its
 				// change record and history file.
-				dataGridView1.Rows.Remove(row);
+				pageBindingSource.Remove(row.DataBoundItem);
 				deleteRow(url);
 				delCount++;
 			}
