@@ -1,0 +1,11 @@
+#!/bin/bash
+# Installs what is missing (Debian packages), builds the program and its tests, and runs all tests
+# under Xvfb when there is no display. Run from anywhere: bash test.sh
+set -e
+cd "$(dirname "$0")"
+. ./setup.sh
+dotnet build tests/Tests.csproj -nologo -v q
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+export HOME="$(mktemp -d)"
+cd tests/bin/Debug/net48
+with_display mono "$runner" Tests.dll -noshadow
