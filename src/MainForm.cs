@@ -2353,6 +2353,8 @@ namespace kawagarasu
 			// 必須なコードです。
 			//
 			InitializeComponent();
+			// Mono raises SizeChanged but not ClientSizeChanged when the window is minimized.
+			this.SizeChanged += delegate { if(Visible) MainForm_ClientSizeChanged(this, EventArgs.Empty); };
 
 		}
 
@@ -3830,7 +3832,8 @@ namespace kawagarasu
 			isPageGroupSettingUpdated = true;
 			// AcceptChanges after each edit clears the DataSet's change tracking. pageDefChanged
 			// is what terminate then relies on to spot unsaved edits.
-			dSKS.AcceptChanges();
+			// Mono resets the grid's rows on AcceptChanges, so it runs once the edit is over.
+			BeginInvoke(new MethodInvoker(dSKS.AcceptChanges));
 			pageDefChanged = true;
 		}
 

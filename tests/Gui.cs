@@ -23,6 +23,7 @@ namespace Tests
 		public List<string> Messages = new List<string>();
 		public Queue<DialogResult> Answers = new Queue<DialogResult>();
 		public Queue<string> Files = new Queue<string>();
+		public Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
 		System.Windows.Forms.Timer timer;
 
 		public static void Run(Action<Gui> test, bool fresh = true)
@@ -82,6 +83,9 @@ namespace Tests
 				if(type == "MessageBoxForm") {
 					Messages.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
 					f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : f.Controls.OfType<Button>().Any(b => b.Text.Contains("No")) ? DialogResult.No : DialogResult.OK;
+				} else if(f.Modal && f.Owner == null && !(f is MainForm) && Dialogs.Count > 0 && type != "DialogForm") {
+					Action<Form> act = Dialogs.Dequeue();
+					f.BeginInvoke((Action)(() => act(f)));
 				} else if(type == "DialogForm" && Files.Count > 0) {
 					object dialog = f.GetType().GetField("owner", Any).GetValue(f);
 					typeof(FileDialog).GetField("fileNames", Any).SetValue(dialog, new[] {Files.Dequeue()});
@@ -123,6 +127,17 @@ namespace Tests
 		public void Click(string handler)
 		{
 			Call(handler, null, EventArgs.Empty);
+		}
+
+		/// <summary>Calls a handler of another form, as its button would.</summary>
+		public static void Press(Form f, string handler)
+		{
+			f.GetType().GetMethod(handler, Any).Invoke(f, new object[] {null, EventArgs.Empty});
+		}
+
+		public static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, Any).GetValue(o);
 		}
 
 		public DSKS Pages {

@@ -1,0 +1,167 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using kawagarasu;
+using Xunit;
+using Settings = kawagarasu.Properties.Settings;
+
+namespace Tests
+{
+	public class EditTests
+	{
+		[Fact]
+		public void GroupEditRenamesAndMovesPagesOfDeletedGroup()
+		{
+			Gui.Run(g => {
+				g.AddAnyway("http://127.0.0.1:1/a");
+				g.AddAnyway("http://127.0.0.1:1/b");
+				g.Dialogs.Enqueue(f => {
+					Gui.Field<DataTable>(f, "work").Rows.Add(null, "G2", "index.html");
+					Gui.Press(f, "btnOk_Click");
+					Gui.Field<DataTable>(f, "work").Rows[1]["FileName"] = "g2.html";
+					Gui.Press(f, "btnOk_Click");
+				});
+				g.Click("menuEditGroup_Click");
+				Assert.Contains("全てのページを表示するHTMLのファイル名のため使用できません。", g.Messages.Last());
+				g.Pages.Page.Rows[1]["Group"] = "G2";
+				g.Dialogs.Enqueue(f => {
+					DataTable work = Gui.Field<DataTable>(f, "work");
+					work.Rows[0]["GroupName"] = "Main";
+					work.Rows[1].Delete();
+					Gui.Press(f, "btnOk_Click");
+				});
+				g.Click("menuEditGroup_Click");
+				Assert.Equal(new object[] {"Main"}, g.Pages.GroupDef.Select().Select(r => r["GroupName"]));
+				Assert.Equal(new object[] {"Main", "Main"}, g.Pages.Page.Rows.Cast<DataRow>().Select(r => r["Group"]));
+			});
+		}
+
+		[Fact]
+		public void CopyAndPasteSettingsThroughClipboard()
+		{
+			Gui.Run(g => {
+				g.AddAnyway("http://127.0.0.1:1/a");
+				g.Click("menuCopyToClipboard_Click");
+				string text = Clipboard.GetText();
+				Assert.StartsWith("URL\tタイトル\tグループ", text);
+				Clipboard.SetDataObject(text.Replace("http://127.0.0.1:1/a\t\t", "http://127.0.0.1:1/a\tNew title\t").Replace("\tデフォルトグループ\t\t", "\tデフォルトグループ\tnote\t"));
+				g.Click("menuPasteFromClipboard_Click");
+				Assert.Equal("貼り付けました。", g.Messages.Last());
+				Assert.Equal(new object[] {"New title", "note"}, new[] {g.Pages.Page.Rows[0]["Title"], g.Pages.Page.Rows[0]["Comment"]});
+				Clipboard.SetDataObject("http://127.0.0.1:1/zz\tt");
+				g.Click("menuPasteFromClipboard_Click");
+				Assert.EndsWith("行目の項目数が合いません。", g.Messages.Last());
+			});
+		}
+
+		[Fact]
+		public void ClearUpdateInfoDropsDeletedPagesAndClearsOthers()
+		{
+			Gui.Run(g => {
+				g.AddAnyway("http://127.0.0.1:1/a");
+				ChangesDataSet.ChangedDataDataTable changes = g.Form.getChangesDataSet().ChangedData;
+				((ChangesDataSet.ChangedDataRow)changes.Rows[0]).Diff = "old diff";
+				ChangesDataSet.ChangedDataRow orphan = changes.NewChangedDataRow();
+				orphan.Url = "http://gone/";
+				orphan.UpdateDT = DateTime.Now;
+				changes.AddChangedDataRow(orphan);
+				string copy = g.Form.getDataDir().FullName + "/" + Util.toMd5("http://127.0.0.1:1/a") + ".html";
+				File.WriteAllText(copy, "x");
+				g.Click("menuClearUpdateDate_Click");
+				Assert.Equal(new object[] {"http://127.0.0.1:1/a"}, changes.Select().Select(r => r["Url"]));
+				Assert.True(changes.Rows[0].IsNull("Diff"));
+				Assert.False(File.Exists(copy));
+				Assert.True(File.Exists(Gui.BaseDir + "/changes.xml"));
+			});
+		}
+
+		[Fact]
+		public void SettingsValidateApplyCancelAndStorePasswordsEncoded()
+		{
+			Gui.Run(g => {
+				Func<string, Control> c = name => g.Form.Controls.Find(name, true)[0];
+				((CheckBox)c("cbxFtpUse")).Checked = true;
+				g.Click("btnApply_Click");
+				Assert.Equal("FTPを使用する場合は、FTPに関する項目を全てを入力してください。", g.Messages.Last());
+				foreach(string[] kv in new[] {new[] {"txtFtpServer", "127.0.0.1"}, new[] {"txtFtpUser", "u"}, new[] {"txtFtpPassword", "ftp-secret"}, new[] {"txtFtpRemotePath", "pub"}}) c(kv[0]).Text = kv[1];
+				((CheckBox)c("cbxSendMail")).Checked = true;
+				g.Click("btnApply_Click");
+				Assert.Equal("メール送信する場合は、関連項目を入力してください。", g.Messages.Last());
+				((CheckBox)c("cbxSendMail")).Checked = false;
+				((CheckBox)c("cbxUseProxy")).Checked = true;
+				c("txtProxyPort").Text = "x";
+				g.Click("btnApply_Click");
+				Assert.Equal("プロキシを使用する場合は、関する項目を正しく入力してください。", g.Messages.Last());
+				((CheckBox)c("cbxUseProxy")).Checked = false;
+				c("txtProxyPort").Text = "8080";
+				c("txtCharSize").Text = "123";
+				g.Click("btnApply_Click");
+				Assert.Equal("123", Settings.Default.CharSize);
+				Assert.NotEqual("ftp-secret", Settings.Default.FtpPassword);
+				string plain;
+				Assert.True(Util.TryDec(Settings.Default.FtpPassword, out plain) && plain == "ftp-secret");
+				c("txtCharSize").Text = "999";
+				g.Click("btnConfigCancel_Click");
+				Assert.Equal("123", c("txtCharSize").Text);
+			});
+			Gui.Run(g => {
+				Assert.Equal("ftp-secret", g.Form.Controls.Find("txtFtpPassword", true)[0].Text);
+			}, false);
+		}
+
+		[Fact]
+		public void GridMasksPasswordAndStoresItEncoded()
+		{
+			Gui.Run(g => {
+				g.AddAnyway("http://127.0.0.1:1/a");
+				DataGridView grid = g.Grid;
+				grid.CurrentCell = grid.Rows[0].Cells[MainForm.COL_IDX_PASSWORD];
+				grid.BeginEdit(true);
+				grid.EditingControl.Text = "page-secret";
+				grid.EndEdit();
+				Gui.Pump();
+				DSKS.PageRow row = (DSKS.PageRow)g.Pages.Page.Rows[0];
+				string plain;
+				Assert.Equal("********", row["Password"]);
+				Assert.True(Util.TryDec(row.PasswordValue, out plain) && plain == "page-secret");
+				grid.CurrentCell = grid.Rows[0].Cells[MainForm.COL_IDX_PASSWORD];
+				grid.BeginEdit(true);
+				Assert.Equal("page-secret", grid.Rows[0].Cells[MainForm.COL_IDX_PASSWORD].Value);
+			});
+		}
+
+		[Fact]
+		public void MinimizeHidesToTrayAndExitAsksWhenUnsaved()
+		{
+			Gui.Run(g => {
+				g.Form.WindowState = FormWindowState.Minimized;
+				Gui.Pump();
+				for(int i = 0; i < 20 && g.Form.Visible; i++) Gui.Pump();
+				Assert.False(g.Form.Visible);
+				Assert.True(g.Get<NotifyIcon>("notifyIcon1").Visible);
+				g.Click("notifyIcon1_Click");
+				Assert.True(g.Form.Visible);
+				g.AddAnyway("http://127.0.0.1:1/a");
+				g.Answers.Enqueue(DialogResult.Yes);
+				g.Click("menuQuit_Click");
+				Assert.Equal("保存されていません。終了を取り止めますか？", g.Messages.Last());
+			});
+		}
+
+		[Fact]
+		public void VersionAndOpeningUrlsReachTheShell()
+		{
+			Gui.Run(g => {
+				g.Click("menuVersion_Click");
+				Assert.Equal(typeof(MainForm).Assembly.GetName().Version.ToString(), g.Messages.Last());
+				g.AddAnyway("file:///nonexistent/page.html");
+				try {
+					g.Call("dataGridView1_CellDoubleClick", g.Grid, new DataGridViewCellEventArgs(MainForm.COL_IDX_URL, 0));
+				} catch(System.ComponentModel.Win32Exception) {
+				}
+			});
+		}
+	}
+}
