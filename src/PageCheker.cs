@@ -155,7 +155,13 @@ namespace kawagarasu
 
 				if (getCellValue(row, 10) != string.Empty)
 				{
-					web.Credentials = new NetworkCredential(getCellValue(row, 11), getCellValue(row, 13));
+					// The grid stores the password encoded (PasswordValue), as the other stored passwords.
+					string password;
+					if (!Util.TryDec(getCellValue(row, 13), out password))
+					{
+						password = getCellValue(row, 13);
+					}
+					web.Credentials = new NetworkCredential(getCellValue(row, 11), password);
 				}
 				string md5 = Util.toMd5(url);
 				String fileName = md5 + ".html";
@@ -1203,7 +1209,7 @@ namespace kawagarasu
 
 										foreach (GroupData r in groups)
 										{
-											ftpClient.PutFile(form.getUpdatedListPage().FullName, r.file, FileAction.Create);
+											ftpClient.PutFile(form.getBaseDir() + "\\" + r.file, r.file, FileAction.Create);
 										}
 
 

@@ -52,7 +52,7 @@ namespace Tests
 
 		void start(bool fresh)
 		{
-			Environment.CurrentDirectory = Path.GetDirectoryName(typeof(Gui).Assembly.Location);
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			if(fresh) {
 				if(Directory.Exists(BaseDir)) Directory.Delete(BaseDir, true);
 				kawagarasu.Properties.Settings.Default.Reset();

@@ -60,6 +60,7 @@ namespace Tests
 					c.Response.StatusCode = 404;
 				} else {
 					c.Response.ContentType = page.Key;
+					c.Response.ContentLength64 = page.Value.Length;
 					c.Response.OutputStream.Write(page.Value, 0, page.Value.Length);
 				}
 				c.Response.Close();
