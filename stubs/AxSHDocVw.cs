@@ -60,7 +60,22 @@ namespace AxSHDocVw
 			view.ScrollBars = ScrollBars.Both;
 			view.WordWrap = false;
 			view.Dock = DockStyle.Fill;
+			view.MouseDoubleClick += new MouseEventHandler(view_DoubleClick);
 			Controls.Add(view);
+		}
+
+		/// <summary>A double-click on a link that opens a new window (target="_blank") asks for that window.</summary>
+		void view_DoubleClick(object sender, MouseEventArgs e)
+		{
+			int start = view.Text.LastIndexOf("<a ", Math.Min(view.SelectionStart, Math.Max(view.Text.Length - 1, 0)), StringComparison.OrdinalIgnoreCase);
+			int end = start < 0 ? -1 : view.Text.IndexOf("</a>", start, StringComparison.OrdinalIgnoreCase);
+			if(end < view.SelectionStart) return;
+			System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(view.Text.Substring(start, end - start), "^<a [^>]*?href=\"([^\"]*)\"[^>]*target=\"_blank\"");
+			if(!m.Success || NewWindow3 == null) return;
+			DWebBrowserEvents2_NewWindow3Event args = new DWebBrowserEvents2_NewWindow3Event();
+			args.bstrUrl = m.Groups[1].Value;
+			args.bstrUrlContext = LocationURL;
+			NewWindow3(this, args);
 		}
 
 		public AxHost.State OcxState { get; set; }
