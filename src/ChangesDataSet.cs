@@ -24,25 +24,26 @@ namespace kawagarasu
 			get { return tableChangedData; }
 		}
 
-		public class ChangedDataDataTable : DataTable
+		public class ChangedDataDataTable : TypedTable<ChangedDataRow>
 		{
 			public ChangedDataDataTable() : this(true)
 			{
 			}
 
-			ChangedDataDataTable(bool withColumns)
+			ChangedDataDataTable(bool withColumns) : base("ChangedData", withColumns)
 			{
-				TableName = "ChangedData";
-				if(withColumns) {
-					Columns.Add("Url", typeof(string)).Unique = true;
-					Columns.Add("UpdateDT", typeof(DateTime));
-					Columns.Add("Diff", typeof(string));
-					Columns.Add("ContentLength", typeof(int));
-					Columns.Add("Group", typeof(string));
-					Columns.Add("CheckDatetime", typeof(string));
-					Columns.Add("NextCheckLong", typeof(long));
-					Columns.Add("NoUpdateCount", typeof(int));
-				}
+			}
+
+			protected override void addColumns()
+			{
+				Columns.Add("Url", typeof(string)).Unique = true;
+				Columns.Add("UpdateDT", typeof(DateTime));
+				Columns.Add("Diff", typeof(string));
+				Columns.Add("ContentLength", typeof(int));
+				Columns.Add("Group", typeof(string));
+				Columns.Add("CheckDatetime", typeof(string));
+				Columns.Add("NextCheckLong", typeof(long));
+				Columns.Add("NoUpdateCount", typeof(int));
 			}
 
 			public ChangedDataRow NewChangedDataRow()
@@ -53,21 +54,6 @@ namespace kawagarasu
 			public void AddChangedDataRow(ChangedDataRow row)
 			{
 				Rows.Add(row);
-			}
-
-			protected override DataTable CreateInstance()
-			{
-				return new ChangedDataDataTable(false);
-			}
-
-			protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-			{
-				return new ChangedDataRow(builder);
-			}
-
-			protected override Type GetRowType()
-			{
-				return typeof(ChangedDataRow);
 			}
 		}
 

@@ -1,8 +1,40 @@
 using System;
 using System.Data;
+using System.Reflection;
 
 namespace kawagarasu
 {
+	/// <summary>
+	/// 型付きテーブルの元。行はTRowで、コピーは同じ型の列のないテーブルから作る。
+	/// </summary>
+	public abstract class TypedTable<TRow> : DataTable where TRow : DataRow
+	{
+		const BindingFlags Ctor = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		protected TypedTable(string name, bool withColumns)
+		{
+			TableName = name;
+			if(withColumns) addColumns();
+		}
+
+		protected abstract void addColumns();
+
+		protected override DataTable CreateInstance()
+		{
+			return (DataTable)Activator.CreateInstance(GetType(), Ctor, null, new object[] {false}, null);
+		}
+
+		protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+		{
+			return (DataRow)Activator.CreateInstance(typeof(TRow), Ctor, null, new object[] {builder}, null);
+		}
+
+		protected override Type GetRowType()
+		{
+			return typeof(TRow);
+		}
+	}
+
 	/// <summary>
 	/// ページ一覧(Page)とグループ定義(GroupDef)の型付きデータセット。
 	/// Page の列の並びは MainForm.COL_IDX_* の番号どおり。
@@ -31,22 +63,23 @@ namespace kawagarasu
 			get { return tableGroupDef; }
 		}
 
-		public class PageDataTable : DataTable
+		public class PageDataTable : TypedTable<PageRow>
 		{
 			public PageDataTable() : this(true)
 			{
 			}
 
-			PageDataTable(bool withColumns)
+			PageDataTable(bool withColumns) : base("Page", withColumns)
 			{
-				TableName = "Page";
-				if(withColumns) {
-					foreach(string name in new string[] {"Url", "Title", "Group", "Comment", "LinkUrl", "CheckXPath", "CheckExcludeXPath",
-						"CheckRangeStart", "CheckRangeEnd", "CheckIngore", "AuthType", "User", "Password", "PasswordValue", "CharSet"}) {
-						Columns.Add(name, typeof(string)).DefaultValue = name == "CharSet" ? (object)DBNull.Value : "";
-					}
-					Columns["Url"].Unique = true;
+			}
+
+			protected override void addColumns()
+			{
+				foreach(string name in new string[] {"Url", "Title", "Group", "Comment", "LinkUrl", "CheckXPath", "CheckExcludeXPath",
+					"CheckRangeStart", "CheckRangeEnd", "CheckIngore", "AuthType", "User", "Password", "PasswordValue", "CharSet"}) {
+					Columns.Add(name, typeof(string)).DefaultValue = name == "CharSet" ? (object)DBNull.Value : "";
 				}
+				Columns["Url"].Unique = true;
 			}
 
 			public PageRow NewPageRow()
@@ -57,21 +90,6 @@ namespace kawagarasu
 			public void AddPageRow(PageRow row)
 			{
 				Rows.Add(row);
-			}
-
-			protected override DataTable CreateInstance()
-			{
-				return new PageDataTable(false);
-			}
-
-			protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-			{
-				return new PageRow(builder);
-			}
-
-			protected override Type GetRowType()
-			{
-				return typeof(PageRow);
 			}
 		}
 
@@ -102,21 +120,21 @@ namespace kawagarasu
 			}
 		}
 
-		public class GroupDefDataTable : DataTable
+		public class GroupDefDataTable : TypedTable<GroupDefRow>
 		{
 			public GroupDefDataTable() : this(true)
 			{
 			}
 
-			GroupDefDataTable(bool withColumns)
+			GroupDefDataTable(bool withColumns) : base("GroupDef", withColumns)
 			{
-				TableName = "GroupDef";
-				if(withColumns) {
-					Columns.Add("GroupName", typeof(string)).Unique = true;
-					Columns.Add("FileName", typeof(string));
-					DataColumn no = Columns.Add("no", typeof(int));
-					no.AutoIncrement = true;
-				}
+			}
+
+			protected override void addColumns()
+			{
+				Columns.Add("GroupName", typeof(string)).Unique = true;
+				Columns.Add("FileName", typeof(string));
+				Columns.Add("no", typeof(int)).AutoIncrement = true;
 			}
 
 			public GroupDefRow NewGroupDefRow()
@@ -127,21 +145,6 @@ namespace kawagarasu
 			public void AddGroupDefRow(GroupDefRow row)
 			{
 				Rows.Add(row);
-			}
-
-			protected override DataTable CreateInstance()
-			{
-				return new GroupDefDataTable(false);
-			}
-
-			protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-			{
-				return new GroupDefRow(builder);
-			}
-
-			protected override Type GetRowType()
-			{
-				return typeof(GroupDefRow);
 			}
 		}
 
