@@ -55,7 +55,7 @@ namespace Tests
 			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			if(fresh) {
 				if(Directory.Exists(BaseDir)) Directory.Delete(BaseDir, true);
-				kawagarasu.Properties.Settings.Default.Reset();
+				lock(kawagarasu.Properties.Settings.Default) kawagarasu.Properties.Settings.Default.Reset();
 			}
 			timer = new System.Windows.Forms.Timer();
 			timer.Interval = 30;

@@ -18,10 +18,28 @@ namespace kawagarasu.Properties
 		/// </summary>
 		public override void Save()
 		{
-			foreach(global::System.Configuration.SettingsProperty property in Properties) {
-				this[property.Name] = this[property.Name];
+			lock(this) {
+				foreach(global::System.Configuration.SettingsProperty property in Properties) {
+					this[property.Name] = this[property.Name];
+				}
+				base.Save();
 			}
-			base.Save();
+		}
+
+		/// <summary>
+		/// チェックスレッドと画面から同時に使われる。MonoのSynchronizedは排他しないためここで排他する。
+		/// </summary>
+		public override object this[string propertyName] {
+			get {
+				lock(this) {
+					return base[propertyName];
+				}
+			}
+			set {
+				lock(this) {
+					base[propertyName] = value;
+				}
+			}
 		}
 
 		[global::System.Configuration.UserScopedSettingAttribute()]
