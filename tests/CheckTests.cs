@@ -180,14 +180,9 @@ namespace Tests
 					Settings.Default.Subject = "Updated pages";
 					g.AddUrl(url);
 					g.AddAnyway("http://127.0.0.1:1/down");
-					DataGridView grid = g.Grid;
 					g.Pages.Page.Rows[0]["AuthType"] = "Basic認証";
 					g.Pages.Page.Rows[0]["User"] = "user";
-					grid.CurrentCell = grid.Rows[0].Cells[MainForm.COL_IDX_PASSWORD];
-					grid.BeginEdit(true);
-					grid.EditingControl.Text = "pw";
-					grid.EndEdit();
-					Gui.Pump();
+					g.TypeInCell(0, MainForm.COL_IDX_PASSWORD, "pw");
 					g.Click("menuCheckNow_Click");
 					Assert.Equal("2件中1件の更新がありました。接続エラー1件。", g.Messages.Last());
 					for(int i = 0; i < 50 && !smtp.Output.Contains("Updated pages"); i++) Thread.Sleep(100);

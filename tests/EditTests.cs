@@ -117,11 +117,7 @@ namespace Tests
 			Gui.Run(g => {
 				g.AddAnyway("http://127.0.0.1:1/a");
 				DataGridView grid = g.Grid;
-				grid.CurrentCell = grid.Rows[0].Cells[MainForm.COL_IDX_PASSWORD];
-				grid.BeginEdit(true);
-				grid.EditingControl.Text = "page-secret";
-				grid.EndEdit();
-				Gui.Pump();
+				g.TypeInCell(0, MainForm.COL_IDX_PASSWORD, "page-secret");
 				DSKS.PageRow row = (DSKS.PageRow)g.Pages.Page.Rows[0];
 				string plain;
 				Assert.Equal("********", row["Password"]);

@@ -162,6 +162,16 @@ namespace Tests
 			AddUrl(url);
 		}
 
+		/// <summary>Types a value into a cell of the page grid and leaves it, as a user does.</summary>
+		public void TypeInCell(int row, int column, string value)
+		{
+			Grid.CurrentCell = Grid.Rows[row].Cells[column];
+			Grid.BeginEdit(true);
+			Grid.EditingControl.Text = value;
+			Grid.EndEdit();
+			Pump();
+		}
+
 		public void SelectRow(int index)
 		{
 			Grid.ClearSelection();
