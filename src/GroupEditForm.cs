@@ -14,28 +14,21 @@ namespace kawagarasu
 	{
 		DSKS ds;
 		string allPageHtml;
-		DataTable work = new DataTable("GroupEdit");
 		DataGridView grid = new DataGridView();
 
 		public GroupEditForm(DSKS ds, string allPageHtml)
 		{
 			this.ds = ds;
 			this.allPageHtml = allPageHtml;
-			work.Columns.Add("OldName", typeof(string));
-			work.Columns.Add("GroupName", typeof(string));
-			work.Columns.Add("FileName", typeof(string));
-			foreach(DataRow row in ds.GroupDef.Select("", "no")) {
-				work.Rows.Add(row["GroupName"], row["GroupName"], row["FileName"]);
-			}
 			Text = "グループ編集";
 			Size = new Size(480, 320);
-			grid.DataSource = work;
 			grid.Dock = DockStyle.Fill;
-			grid.DataBindingComplete += delegate {
-				grid.Columns["OldName"].Visible = false;
-				grid.Columns["GroupName"].HeaderText = "グループ名";
-				grid.Columns["FileName"].HeaderText = "HTMLファイル名";
-			};
+			grid.Columns.Add("GroupName", "グループ名");
+			grid.Columns.Add("FileName", "HTMLファイル名");
+			// 行のTagに元のグループ名を持ち、名前を変えたグループのページを追えるようにする
+			foreach(DataRow row in ds.GroupDef.Select("", "no")) {
+				grid.Rows[grid.Rows.Add(row["GroupName"], row["FileName"])].Tag = row["GroupName"];
+			}
 			Button btnOk = new Button();
 			btnOk.Name = "btnOk";
 			btnOk.Text = "OK";
@@ -60,9 +53,10 @@ namespace kawagarasu
 			grid.EndEdit();
 			Dictionary<string, string> names = new Dictionary<string, string>();
 			Dictionary<string, string> files = new Dictionary<string, string>();
-			foreach(DataRow row in work.Select()) {
-				string name = row["GroupName"] as string;
-				string file = row["FileName"] as string;
+			foreach(DataGridViewRow row in grid.Rows) {
+				if(row.IsNewRow) continue;
+				string name = row.Cells[0].Value as string;
+				string file = row.Cells[1].Value as string;
 				if(String.IsNullOrEmpty(name) || String.IsNullOrEmpty(file)) {
 					MessageBox.Show("グループ名とHTMLファイル名を入力してください。");
 					return;
@@ -83,8 +77,8 @@ namespace kawagarasu
 				return;
 			}
 			Dictionary<string, string> renamed = new Dictionary<string, string>();
-			foreach(DataRow row in work.Select()) {
-				if(!row.IsNull("OldName")) renamed[(string)row["OldName"]] = (string)row["GroupName"];
+			foreach(DataGridViewRow row in grid.Rows) {
+				if(row.Tag != null) renamed[(string)row.Tag] = (string)row.Cells[0].Value;
 			}
 			foreach(DSKS.PageRow page in ds.Page.Select()) {
 				if(page.IsNull("Group")) continue;
@@ -95,10 +89,11 @@ namespace kawagarasu
 				row.Delete();
 			}
 			ds.GroupDef.AcceptChanges();
-			foreach(DataRow row in work.Select()) {
+			foreach(DataGridViewRow row in grid.Rows) {
+				if(row.IsNewRow) continue;
 				DSKS.GroupDefRow def = ds.GroupDef.NewGroupDefRow();
-				def.GroupName = (string)row["GroupName"];
-				def.FileName = (string)row["FileName"];
+				def.GroupName = (string)row.Cells[0].Value;
+				def.FileName = (string)row.Cells[1].Value;
 				ds.GroupDef.AddGroupDefRow(def);
 			}
 			DialogResult = DialogResult.OK;

@@ -2355,6 +2355,8 @@ namespace kawagarasu
 			InitializeComponent();
 			// Mono raises SizeChanged but not ClientSizeChanged when the window is minimized.
 			this.SizeChanged += delegate { if(Visible) MainForm_ClientSizeChanged(this, EventArgs.Empty); };
+			// Mono's grid removes rows on the Delete key without raising UserDeletingRow.
+			this.dataGridView1.KeyDown += delegate(object sender, KeyEventArgs e) { if(e.KeyCode == Keys.Delete) foreach(DataGridViewRow row in dataGridView1.SelectedRows) dataGridView1_UserDeletingRow(sender, new DataGridViewRowCancelEventArgs(row)); };
 
 		}
 
@@ -3832,8 +3834,9 @@ namespace kawagarasu
 			isPageGroupSettingUpdated = true;
 			// AcceptChanges after each edit clears the DataSet's change tracking. pageDefChanged
 			// is what terminate then relies on to spot unsaved edits.
-			// Mono resets the grid's rows on AcceptChanges, so it runs once the edit is over.
-			BeginInvoke(new MethodInvoker(dSKS.AcceptChanges));
+			// Mono resets the grid's rows on AcceptChanges, so it runs once the edit is over,
+			// without telling the grid, which would go back to the first column.
+			BeginInvoke(new MethodInvoker(delegate { pageBindingSource.RaiseListChangedEvents = false; dSKS.AcceptChanges(); pageBindingSource.RaiseListChangedEvents = true; }));
 			pageDefChanged = true;
 		}
 

@@ -182,7 +182,7 @@ namespace Tests
 					g.AddAnyway("http://127.0.0.1:1/down");
 					g.Pages.Page.Rows[0]["AuthType"] = "Basic認証";
 					g.Pages.Page.Rows[0]["User"] = "user";
-					g.TypeInCell(0, MainForm.COL_IDX_PASSWORD, "pw");
+					Gui.TypeInCell(g.Grid, 0, MainForm.COL_IDX_PASSWORD, "pw");
 					g.Click("menuCheckNow_Click");
 					Assert.Equal("2件中1件の更新がありました。接続エラー1件。", g.Messages.Last());
 					for(int i = 0; i < 50 && !smtp.Output.Contains("Updated pages"); i++) Thread.Sleep(100);

@@ -12,24 +12,28 @@ namespace Tests
 	public class EditTests
 	{
 		[Fact]
-		public void GroupEditRenamesAndMovesPagesOfDeletedGroup()
+		public void GroupEditAddsRenamesAndDeletesThroughItsGrid()
 		{
 			Gui.Run(g => {
 				g.AddAnyway("http://127.0.0.1:1/a");
 				g.AddAnyway("http://127.0.0.1:1/b");
 				g.Dialogs.Enqueue(f => {
-					Gui.Field<DataTable>(f, "work").Rows.Add(null, "G2", "index.html");
+					DataGridView grid = Gui.Field<DataGridView>(f, "grid");
+					Gui.TypeInCell(grid, 1, 0, "G2");
+					Gui.TypeInCell(grid, 1, 1, "index.html");
 					Gui.Press(f, "btnOk_Click");
-					Gui.Field<DataTable>(f, "work").Rows[1]["FileName"] = "g2.html";
+					Gui.TypeInCell(grid, 1, 1, "g2.html");
 					Gui.Press(f, "btnOk_Click");
 				});
 				g.Click("menuEditGroup_Click");
 				Assert.Contains("全てのページを表示するHTMLのファイル名のため使用できません。", g.Messages.Last());
+				Assert.Equal(new object[] {"デフォルトグループ", "G2"}, g.Pages.GroupDef.Select("", "no").Select(r => r["GroupName"]));
 				g.Pages.Page.Rows[1]["Group"] = "G2";
 				g.Dialogs.Enqueue(f => {
-					DataTable work = Gui.Field<DataTable>(f, "work");
-					work.Rows[0]["GroupName"] = "Main";
-					work.Rows[1].Delete();
+					DataGridView grid = Gui.Field<DataGridView>(f, "grid");
+					Gui.TypeInCell(grid, 0, 0, "Main");
+					Gui.DeleteRow(grid, 1);
+					Gui.DeleteRow(grid, grid.NewRowIndex);
 					Gui.Press(f, "btnOk_Click");
 				});
 				g.Click("menuEditGroup_Click");
@@ -117,7 +121,9 @@ namespace Tests
 			Gui.Run(g => {
 				g.AddAnyway("http://127.0.0.1:1/a");
 				DataGridView grid = g.Grid;
-				g.TypeInCell(0, MainForm.COL_IDX_PASSWORD, "page-secret");
+				Gui.TypeInCell(grid, 0, MainForm.COL_IDX_PASSWORD, "page-secret");
+				Assert.Equal(MainForm.COL_IDX_PASSWORD, grid.CurrentCell.ColumnIndex);
+				Assert.NotEqual(0, grid.HorizontalScrollingOffset);
 				DSKS.PageRow row = (DSKS.PageRow)g.Pages.Page.Rows[0];
 				string plain;
 				Assert.Equal("********", row["Password"]);

@@ -85,7 +85,7 @@ namespace Tests
 					f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : f.Controls.OfType<Button>().Any(b => b.Text.Contains("No")) ? DialogResult.No : DialogResult.OK;
 				} else if(f.Modal && f.Owner == null && !(f is MainForm) && Dialogs.Count > 0 && type != "DialogForm") {
 					Action<Form> act = Dialogs.Dequeue();
-					f.BeginInvoke((Action)(() => act(f)));
+					f.BeginInvoke((Action)(() => { act(f); if(f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel; }));
 				} else if(type == "DialogForm" && Files.Count > 0) {
 					object dialog = f.GetType().GetField("owner", Any).GetValue(f);
 					typeof(FileDialog).GetField("fileNames", Any).SetValue(dialog, new[] {Files.Dequeue()});
@@ -162,13 +162,22 @@ namespace Tests
 			AddUrl(url);
 		}
 
-		/// <summary>Types a value into a cell of the page grid and leaves it, as a user does.</summary>
-		public void TypeInCell(int row, int column, string value)
+		/// <summary>Types a value into a cell of a grid and presses Enter, as a user does.</summary>
+		public static void TypeInCell(DataGridView grid, int row, int column, string value)
 		{
-			Grid.CurrentCell = Grid.Rows[row].Cells[column];
-			Grid.BeginEdit(true);
-			Grid.EditingControl.Text = value;
-			Grid.EndEdit();
+			grid.CurrentCell = grid.Rows[row].Cells[column];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = value;
+			typeof(DataGridView).GetMethod("ProcessDialogKey", Any).Invoke(grid, new object[] {Keys.Enter});
+			Pump();
+		}
+
+		/// <summary>Selects a row of a grid by its header and presses Delete, as a user does.</summary>
+		public static void DeleteRow(DataGridView grid, int row)
+		{
+			grid.ClearSelection();
+			grid.Rows[row].Selected = true;
+			typeof(DataGridView).GetMethod("OnKeyDown", Any).Invoke(grid, new object[] {new KeyEventArgs(Keys.Delete)});
 			Pump();
 		}
 

@@ -102,6 +102,11 @@ namespace Tests
 				Assert.Equal(new object[] {"http://127.0.0.1:1/b"}, g.Pages.Page.Rows.Cast<DSKS.PageRow>().Select(r => r.Url));
 				Assert.Equal(1, g.Form.getChangesDataSet().ChangedData.Select().Length);
 				Assert.False(File.Exists(copy));
+				copy = g.Form.getDataDir().FullName + "/" + Util.toMd5("http://127.0.0.1:1/b") + ".html";
+				File.WriteAllText(copy, "x");
+				Gui.DeleteRow(g.Grid, 0);
+				Assert.Equal(0, g.Pages.Page.Rows.Count + g.Form.getChangesDataSet().ChangedData.Select().Length);
+				Assert.False(File.Exists(copy));
 			});
 		}
 
