@@ -214,7 +214,7 @@ namespace kawagarasu
 				{
 					lock (threadLockObject)
 					{
-						if (ex.Message == "操作はタイムアウトになりました。")
+						if ((ex as WebException)?.Status == WebExceptionStatus.Timeout)
 						{
 							checkLog.TimeoutCount++;
 							checkLog.add(url, "タイムアウト", isTest);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using kawagarasu;
@@ -190,6 +192,24 @@ namespace Tests
 					Assert.Contains("secret.html", smtp.Output);
 				});
 			}
+		}
+
+		[Fact]
+		public void PageSlowerThanTimeoutIsCountedAsTimeout()
+		{
+			TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+			slow.Start();
+			string url = "http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port + "/";
+			Gui.Run(g => {
+				g.AddAnyway("http://127.0.0.1:1/");
+				g.Pages.Page.Rows[0]["Url"] = url;
+				Settings.Default.Timeout = "1";
+				g.Click("menuCheckNow_Click");
+				slow.Stop();
+				Assert.Equal("更新はありませんでした。タイムアウト1件。", g.Messages.Last());
+				g.Click("menuShowLog_Click");
+				Assert.Contains(url + "\tタイムアウト", g.Get<LogForm>("logForm").Controls[0].Text);
+			});
 		}
 
 		[Fact]
