@@ -3565,8 +3565,8 @@ namespace kawagarasu
 			int delCount=0;
 			foreach(DataGridViewRow row in dataGridView1.SelectedRows) {
 				string url = (string)row.Cells[COL_IDX_URL].Value;
-				// Removing the grid row deletes the bound Page row. deleteRow then removes its
-				// change record and history file.
+				// Removing the bound item from the binding source deletes the Page row. deleteRow
+				// then removes its change record and history file.
 				pageBindingSource.Remove(row.DataBoundItem);
 				deleteRow(url);
 				delCount++;

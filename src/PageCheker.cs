@@ -155,7 +155,7 @@ namespace kawagarasu
 
 				if (getCellValue(row, 10) != string.Empty)
 				{
-					// The grid stores the password encoded (PasswordValue), as the other stored passwords.
+					// パスワードは他の保存するパスワードと同じく符号化して保存されている(PasswordValue)
 					string password;
 					if (!Util.TryDec(getCellValue(row, 13), out password))
 					{
