@@ -2968,7 +2968,7 @@ namespace kawagarasu
 			// EndEdit pushes the cell being edited into the bound row before validation and
 			// saving.
 			dataGridView1.EndEdit();
-			dSKS.Page.AcceptChanges();
+			dSKS.AcceptChanges();
 			// Refuses to save while any page has an auth type but no user or stored password. The
 			// message names the first such row by column 1 (Title).
 			DataRow[] errRows = dSKS.Page.Select("AUTHTYPE <> '' AND (USER = '' OR PASSWORDVALUE = '')");

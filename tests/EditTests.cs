@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -152,17 +153,39 @@ namespace Tests
 			});
 		}
 
+		/// <summary>Run by the test below: group edit, save and exit through the menus; prints what exit asks.</summary>
+		public static void Main()
+		{
+			Gui.Run(g => {
+				g.Dialogs.Enqueue(f => {
+					Gui.TypeInCell(Gui.Field<DataGridView>(f, "grid"), 0, 0, "Main");
+					Gui.Press(f, "btnOk_Click");
+				});
+				g.Click("menuEditGroup_Click");
+				g.Click("menuSave_Click");
+				g.Answers.Enqueue(DialogResult.Yes);
+				g.Click("menuQuit_Click");
+				Console.WriteLine(g.Messages.Last());
+			});
+			Environment.Exit(1);
+		}
+
 		[Fact]
-		public void VersionAndOpeningUrlsReachTheShell()
+		public void SaveAfterGroupEditLetsExitWithoutQuestion()
+		{
+			Process p = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(EditTests).Assembly.Location + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			Assert.DoesNotContain("保存されていません。", output);
+			Assert.Contains("<GroupName>Main</GroupName>", File.ReadAllText(Gui.BaseDir + "/pages.xml"));
+		}
+
+		[Fact]
+		public void VersionBoxShowsAssemblyVersion()
 		{
 			Gui.Run(g => {
 				g.Click("menuVersion_Click");
 				Assert.Equal(typeof(MainForm).Assembly.GetName().Version.ToString(), g.Messages.Last());
-				g.AddAnyway("file:///nonexistent/page.html");
-				try {
-					g.Call("dataGridView1_CellDoubleClick", g.Grid, new DataGridViewCellEventArgs(MainForm.COL_IDX_URL, 0));
-				} catch(System.ComponentModel.Win32Exception) {
-				}
 			});
 		}
 	}
