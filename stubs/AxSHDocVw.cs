@@ -12,9 +12,6 @@ namespace AxSHDocVw
 	{
 		public bool cancel;
 		public string bstrUrl;
-		public string bstrUrlContext;
-		public object ppDisp;
-		public uint dwFlags;
 	}
 
 	public class DWebBrowserEvents2_StatusTextChangeEvent
@@ -29,14 +26,6 @@ namespace AxSHDocVw
 
 	public class DWebBrowserEvents2_DocumentCompleteEvent
 	{
-		public object pDisp;
-		public object uRL;
-
-		public DWebBrowserEvents2_DocumentCompleteEvent(object pDisp, object uRL)
-		{
-			this.pDisp = pDisp;
-			this.uRL = uRL;
-		}
 	}
 
 	public delegate void DWebBrowserEvents2_NewWindow3EventHandler(object sender, DWebBrowserEvents2_NewWindow3Event e);
@@ -74,7 +63,6 @@ namespace AxSHDocVw
 			if(!m.Success || NewWindow3 == null) return;
 			DWebBrowserEvents2_NewWindow3Event args = new DWebBrowserEvents2_NewWindow3Event();
 			args.bstrUrl = m.Groups[1].Value;
-			args.bstrUrlContext = LocationURL;
 			NewWindow3(this, args);
 		}
 
@@ -109,7 +97,7 @@ namespace AxSHDocVw
 			document = new mshtml.HtmlSourceDocument(view.Text, view);
 			LocationURL = url;
 			if(StatusTextChange != null) StatusTextChange(this, new DWebBrowserEvents2_StatusTextChangeEvent(url));
-			if(DocumentComplete != null) DocumentComplete(this, new DWebBrowserEvents2_DocumentCompleteEvent(document, url));
+			if(DocumentComplete != null) DocumentComplete(this, new DWebBrowserEvents2_DocumentCompleteEvent());
 		}
 
 		public override void Refresh()
