@@ -154,7 +154,7 @@ namespace Tests
 		}
 
 		/// <summary>Run by the test below: group edit, save and exit through the menus; prints what exit asks.</summary>
-		public static void Main()
+		static void Main()
 		{
 			Gui.Run(g => {
 				g.Dialogs.Enqueue(f => {
