@@ -2357,6 +2357,8 @@ namespace kawagarasu
 			this.SizeChanged += delegate { if(Visible) MainForm_ClientSizeChanged(this, EventArgs.Empty); };
 			// Mono's grid removes rows on the Delete key without raising UserDeletingRow.
 			this.dataGridView1.KeyDown += delegate(object sender, KeyEventArgs e) { if(e.KeyCode == Keys.Delete) foreach(DataGridViewRow row in dataGridView1.SelectedRows) dataGridView1_UserDeletingRow(sender, new DataGridViewRowCancelEventArgs(row)); };
+			// Mono's drop-down lists raise SelectedIndexChanged but not TextChanged on a new selection.
+			foreach(ComboBox box in new ComboBox[] {cmbIntervalM, cmbEncoding, cmbTimeout, cmbThreadCount}) box.SelectedIndexChanged += config_Changed;
 
 		}
 

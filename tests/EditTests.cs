@@ -87,6 +87,9 @@ namespace Tests
 		{
 			Gui.Run(g => {
 				Func<string, Control> c = name => g.Form.Controls.Find(name, true)[0];
+				ComboBox timeout = (ComboBox)c("cmbTimeout");
+				timeout.SelectedIndex = (timeout.SelectedIndex + 1) % timeout.Items.Count;
+				Assert.True(c("btnConfigApply").Enabled);
 				((CheckBox)c("cbxFtpUse")).Checked = true;
 				g.Click("btnApply_Click");
 				Assert.Equal("FTPを使用する場合は、FTPに関する項目を全てを入力してください。", g.Messages.Last());
@@ -104,12 +107,14 @@ namespace Tests
 				c("txtCharSize").Text = "123";
 				g.Click("btnApply_Click");
 				Assert.Equal("123", Settings.Default.CharSize);
+				Assert.Equal(timeout.Text, Settings.Default.Timeout);
 				Assert.NotEqual("ftp-secret", Settings.Default.FtpPassword);
 				string plain;
 				Assert.True(Util.TryDec(Settings.Default.FtpPassword, out plain) && plain == "ftp-secret");
 				c("txtCharSize").Text = "999";
 				g.Click("btnConfigCancel_Click");
 				Assert.Equal("123", c("txtCharSize").Text);
+				Assert.False(c("btnConfigApply").Enabled);
 			});
 			Gui.Run(g => {
 				Assert.Equal("ftp-secret", g.Form.Controls.Find("txtFtpPassword", true)[0].Text);
