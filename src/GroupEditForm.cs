@@ -51,8 +51,8 @@ namespace kawagarasu
 		void btnOk_Click(object sender, EventArgs e)
 		{
 			grid.EndEdit();
-			Dictionary<string, string> names = new Dictionary<string, string>();
-			Dictionary<string, string> files = new Dictionary<string, string>();
+			HashSet<string> names = new HashSet<string>();
+			HashSet<string> files = new HashSet<string>();
 			foreach(DataGridViewRow row in grid.Rows) {
 				if(row.IsNewRow) continue;
 				string name = row.Cells[0].Value as string;
@@ -65,12 +65,12 @@ namespace kawagarasu
 					MessageBox.Show(file + " は全てのページを表示するHTMLのファイル名のため使用できません。");
 					return;
 				}
-				if(names.ContainsKey(name) || files.ContainsKey(file)) {
+				if(names.Contains(name) || files.Contains(file)) {
 					MessageBox.Show("グループ名とHTMLファイル名は重複できません。");
 					return;
 				}
-				names[name] = name;
-				files[file] = file;
+				names.Add(name);
+				files.Add(file);
 			}
 			if(names.Count == 0) {
 				MessageBox.Show("グループを1つ以上登録してください。");
