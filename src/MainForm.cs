@@ -2585,7 +2585,6 @@ namespace kawagarasu
 				XmlSerializer serializer = new XmlSerializer(typeof(ChangesDataSet));
 				serializer.Serialize(fs, changesDataSet1);
 			}
-			pageDefChanged = false;
 		}
 
 		/// <summary>

@@ -74,7 +74,9 @@ namespace Tests
 				changes.AddChangedDataRow(orphan);
 				string copy = g.Form.getDataDir().FullName + "/" + Util.toMd5("http://127.0.0.1:1/a") + ".html";
 				File.WriteAllText(copy, "x");
+				Gui.TypeInCell(g.Grid, 0, MainForm.COL_IDX_TITLE, "edited");
 				g.Click("menuClearUpdateDate_Click");
+				Assert.True(g.Get<bool>("pageDefChanged"));
 				Assert.Equal(new object[] {"http://127.0.0.1:1/a"}, changes.Select().Select(r => r["Url"]));
 				Assert.True(changes.Rows[0].IsNull("Diff"));
 				Assert.False(File.Exists(copy));
