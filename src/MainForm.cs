@@ -3431,9 +3431,8 @@ namespace kawagarasu
 						title=n.Attributes["title"];
 						comment=n.Attributes["text"];
 						if(htmlUrl!=null && title!=null) {
-							// comment.Value throws when an outline has no text attribute, and no
-							// catch is present here.
-							if(addPageRow(htmlUrl.Value, title.Value, comment.Value, group)) {
+							// An outline without a text attribute is added without a comment.
+							if(addPageRow(htmlUrl.Value, title.Value, comment==null ? null : comment.Value, group)) {
 								importCount++;
 							}
 						}
@@ -3464,11 +3463,11 @@ namespace kawagarasu
 				}
 				doc.LoadHtml(src);
 				int importCount=0;
-				HtmlNodeCollection nodes = doc.DocumentNode.SelectNodes("//a");
+				HtmlNodeCollection nodes = doc.DocumentNode.SelectNodes("//a") ?? new HtmlNodeCollection(doc.DocumentNode);
 				string group=DefaultGroup;
 				Regex reg = new Regex("^(http:|https:|ftp:|file:)",RegexOptions.IgnoreCase);
-				// SelectNodes returns null when the document has no a elements, which would make
-				// this loop throw.
+				// SelectNodes returns null when the document has no a elements; an empty collection
+				// stands in for it.
 				foreach(HtmlNode n in nodes){
 					if(n.Attributes.Contains("href")) {
 						string href = n.Attributes["href"].Value;

@@ -74,7 +74,7 @@ namespace Tests
 		public void ImportOpmlAndShiftJisBookmarks()
 		{
 			string opml = Path.GetTempFileName() + ".opml";
-			File.WriteAllText(opml, "<opml><body><outline title=\"T1\" text=\"T1\" htmlUrl=\"http://o.example/1\"/><outline title=\"T2\" text=\"C2\" htmlUrl=\"http://o.example/2\"/><outline text=\"no url\"/></body></opml>");
+			File.WriteAllText(opml, "<opml><body><outline title=\"T1\" text=\"T1\" htmlUrl=\"http://o.example/1\"/><outline title=\"T2\" text=\"C2\" htmlUrl=\"http://o.example/2\"/><outline text=\"no url\"/><outline title=\"T3\" htmlUrl=\"http://o.example/3\"/></body></opml>");
 			string bookmarks = Path.GetTempFileName() + ".html";
 			File.WriteAllBytes(bookmarks, Encoding.GetEncoding("shift_jis").GetBytes("<DL><DT><A HREF=\"http://b.example/\">日本語のしおり</A><DT><A HREF=\"rel.html\">相対</A></DL>"));
 			Gui.Run(g => {
@@ -82,8 +82,10 @@ namespace Tests
 				g.Click("menuImportOPML_Click");
 				g.Files.Enqueue(bookmarks);
 				g.Click("menuImportHtml_Click");
-				Assert.Equal(new[] {"2件インポートしました。", "1件インポートしました。"}, g.Messages);
-				Assert.Equal(new object[] {"T1", "", "T2", "C2", "日本語のしおり"}, new[] {g.Pages.Page.Rows[0]["Title"], g.Pages.Page.Rows[0]["Comment"], g.Pages.Page.Rows[1]["Title"], g.Pages.Page.Rows[1]["Comment"], g.Pages.Page.Rows[2]["Title"]});
+				g.Files.Enqueue(opml);
+				g.Click("menuImportHtml_Click");
+				Assert.Equal(new[] {"3件インポートしました。", "1件インポートしました。", "0件インポートしました。"}, g.Messages);
+				Assert.Equal(new object[] {"T1", "", "T2", "C2", "日本語のしおり"}, new[] {g.Pages.Page.Rows[0]["Title"], g.Pages.Page.Rows[0]["Comment"], g.Pages.Page.Rows[1]["Title"], g.Pages.Page.Rows[1]["Comment"], g.Pages.Page.Rows[3]["Title"]});
 			});
 		}
 
