@@ -3809,6 +3809,7 @@ namespace kawagarasu
 					}
 					page.Title=row[COL_IDX_TITLE];
 					page.Comment=row[COL_IDX_COMMENT];
+					page.LinkUrl=row[COL_IDX_LINK_URL];
 					page.CheckXPath=row[COL_IDX_CHECK_XPATH];
 					page.CheckExcludeXPath=row[COL_IDX_CHECK_EXCLUDE_XPATH];
 					page.CheckRangeStart=row[COL_IDX_CHECK_START];
@@ -3821,6 +3822,7 @@ namespace kawagarasu
 					// Column 12 in the pasted layout holds the PasswordValue copied out by
 					// menuCopyToClipboard, so it is stored as PasswordValue directly.
 					page.PasswordValue=row[COL_IDX_PASSWORD];
+					page.CharSet=row[Array.IndexOf(CopyDataIndex, COL_IDX_CHARSET)];
 				}
 				MessageBox.Show("貼り付けました。");
 			} catch(Exception ex) {

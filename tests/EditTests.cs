@@ -51,10 +51,15 @@ namespace Tests
 				g.Click("menuCopyToClipboard_Click");
 				string text = Clipboard.GetText();
 				Assert.StartsWith("URL\tタイトル\tグループ", text);
-				Clipboard.SetDataObject(text.Replace("http://127.0.0.1:1/a\t\t", "http://127.0.0.1:1/a\tNew title\t").Replace("\tデフォルトグループ\t\t", "\tデフォルトグループ\tnote\t"));
+				string[] fields = text.Split(new[] {"\r\n", "\n"}, StringSplitOptions.None)[1].Split('\t');
+				fields[1] = "New title";
+				fields[3] = "note";
+				fields[4] = "http://127.0.0.1:1/link";
+				fields[13] = "EUC-JP";
+				Clipboard.SetDataObject(string.Join("\t", fields));
 				g.Click("menuPasteFromClipboard_Click");
 				Assert.Equal("貼り付けました。", g.Messages.Last());
-				Assert.Equal(new object[] {"New title", "note"}, new[] {g.Pages.Page.Rows[0]["Title"], g.Pages.Page.Rows[0]["Comment"]});
+				Assert.Equal(new object[] {"New title", "note", "http://127.0.0.1:1/link", "EUC-JP"}, new[] {"Title", "Comment", "LinkUrl", "CharSet"}.Select(n => g.Pages.Page.Rows[0][n]));
 				Clipboard.SetDataObject("http://127.0.0.1:1/zz\tt");
 				g.Click("menuPasteFromClipboard_Click");
 				Assert.EndsWith("行目の項目数が合いません。", g.Messages.Last());
