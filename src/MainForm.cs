@@ -4023,15 +4023,16 @@ namespace kawagarasu
 			string nodeName = child.nodeName;
 			int index = 1;
 			// XPath positions are 1-based and count only earlier siblings with the same node name.
-			// A first or only such sibling gets no index, e.g. the third div among its siblings
-			// gives "div[3]".
+			// An only such sibling gets no index, e.g. the third div among its siblings gives
+			// "div[3]" and the first of several "div[1]".
 			IHTMLDOMNode n = child;
 			while((n=n.previousSibling)!=null) {
 				if(nodeName==n.nodeName){
 					index++;
 				}
 			}
-			if(index == 1) {
+			for(n=child.nextSibling; index==1 && n!=null && nodeName!=n.nodeName; n=n.nextSibling) {}
+			if(index == 1 && n == null) {
 				xpath.Insert(0, child.nodeName.ToLower());
 			} else {
 				xpath.Insert(0, child.nodeName.ToLower()+"["+index+"]");

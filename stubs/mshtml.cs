@@ -44,6 +44,7 @@ namespace mshtml
 	{
 		IHTMLDOMNode parentNode { get; }
 		IHTMLDOMNode previousSibling { get; }
+		IHTMLDOMNode nextSibling { get; }
 		string nodeName { get; }
 		object attributes { get; }
 	}
@@ -83,7 +84,10 @@ namespace mshtml
 		{
 			int start = view.SelectionStart;
 			int end = start + view.SelectionLength;
-			HtmlNode node = html.DocumentNode;
+			// Positions are found in the shown text, as a border set on an element lengthens it here.
+			HtmlAgilityPack.HtmlDocument shown = new HtmlAgilityPack.HtmlDocument();
+			shown.LoadHtml(view.Text);
+			HtmlNode node = shown.DocumentNode;
 			bool found = true;
 			while(found) {
 				found = false;
@@ -95,7 +99,7 @@ namespace mshtml
 					}
 				}
 			}
-			return node.NodeType == HtmlNodeType.Element ? new HtmlNodeElement(node) : null;
+			return node.NodeType == HtmlNodeType.Element ? new HtmlNodeElement(html.DocumentNode.SelectSingleNode(node.XPath)) : null;
 		}
 	}
 
@@ -124,6 +128,10 @@ namespace mshtml
 
 		public IHTMLDOMNode previousSibling {
 			get { return wrap(node.PreviousSibling); }
+		}
+
+		public IHTMLDOMNode nextSibling {
+			get { return wrap(node.NextSibling); }
 		}
 
 		public string nodeName {
