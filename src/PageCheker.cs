@@ -111,9 +111,16 @@ namespace kawagarasu
 					}
 					diff(row, sync, false, di, dic, maxLiseSize, isPageGroupSettingUpdatedt, differ, progressCountLocal);
 				}
+				catch (Exception ex)
+				{
+					checkLog.add(row.Url, "エラーが発生しました。" + ex.Message, false);
+				}
 				finally
 				{
-					stepQueue.Enqueue(true);
+					lock (stepQueue)
+					{
+						stepQueue.Enqueue(true);
+					}
 				}
 			}
 		}
@@ -842,7 +849,7 @@ namespace kawagarasu
 			str = Regex.Replace(str, "<(no)?script.*?</(no)?script>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
 			if (!(checkType is CheckTypeTextXml))
 			{
-				str = Regex.Replace(str, "<![CDATA[.*?]]>", string.Empty, RegexOptions.Singleline);
+				str = Regex.Replace(str, @"<!\[CDATA\[.*?\]\]>", string.Empty, RegexOptions.Singleline);
 				str = Regex.Replace(str, "<rdf:RDF.*?</rdf:RDF>", string.Empty, RegexOptions.Singleline);
 			}
 			return str;
@@ -1020,7 +1027,10 @@ namespace kawagarasu
 						{
 							while (stepQueue.Count > 0)
 							{
-								stepQueue.Dequeue();
+								lock (stepQueue)
+								{
+									stepQueue.Dequeue();
+								}
 								form.step();
 							}
 							if (!r.IsCompleted)
@@ -1029,6 +1039,10 @@ namespace kawagarasu
 							}
 						}
 						while (!r.IsCompleted);
+					}
+					for (int i = 0; i < delegates.Length; i++)
+					{
+						delegates[i].EndInvoke(results[i]);
 					}
 
 					if (checkLog.UpdateCount > 0)

@@ -216,14 +216,19 @@ namespace Tests
 		public void AutomaticCheckShowsBalloonAndSuspends()
 		{
 			using(Server s = new Server()) {
+				string bad = s.Put("bad.xml", "<rss><channel><item></rss>", "text/xml");
 				string url = s.Put("auto.html", page("<p>auto</p>"));
 				Gui.Run(g => {
+					g.AddAnyway(bad);
 					g.AddUrl(url);
 					Settings.Default.CheckIntervalH = "0";
+					Settings.Default.ThreadCount = 1;
 					g.Checker.isSuspended = false;
 					NotifyIcon icon = g.Get<NotifyIcon>("notifyIcon1");
-					for(int i = 0; i < 300 && icon.BalloonTipText != "1件中1件の更新がありました。"; i++) Gui.Pump();
-					Assert.Equal("1件中1件の更新がありました。", icon.BalloonTipText);
+					for(int i = 0; i < 300 && icon.BalloonTipText != "2件中1件の更新がありました。"; i++) Gui.Pump();
+					Assert.Equal("2件中1件の更新がありました。", icon.BalloonTipText);
+					g.Click("menuShowLog_Click");
+					Assert.Contains(bad + "\tエラーが発生しました。", g.Get<LogForm>("logForm").Controls[0].Text);
 					g.Click("menuSuspend_Click");
 					Assert.True(g.Checker.isSuspended);
 					Assert.Equal("更新を再開する", g.Get<ToolStripMenuItem>("menuSuspend2").Text);
