@@ -2556,12 +2556,12 @@ namespace kawagarasu
 		/// <returns>インターバル、ミリ秒</returns>
 		public int getInterval()
 		{
-			// TryParse writes 0 into its out argument when parsing fails, so these 6 and 0 are not
-			// kept as defaults. An unparsable hour gives 0 hours.
+			// TryParse writes 0 into its out argument when parsing fails, so an unparsable hour
+			// is set back to the default 6.
 			int hour = 6;
 			int min = 0;
 			int.TryParse(global::kawagarasu.Properties.Settings.Default.CheckIntervalM, out min);
-			int.TryParse(global::kawagarasu.Properties.Settings.Default.CheckIntervalH, out hour);
+			if(!int.TryParse(global::kawagarasu.Properties.Settings.Default.CheckIntervalH, out hour)) hour = 6;
 			// Result is in milliseconds, e.g. hour "6", min "30" gives 6*3600000 + 30*60000 =
 			// 23,400,000. int holds at most about 596 hours before overflowing.
 			return hour * 3600 * 1000 + min * 60 * 1000;
