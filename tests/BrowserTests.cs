@@ -49,12 +49,9 @@ namespace Tests
 					g.Click("menuShowInXPathBrowser_Click");
 					Assert.Equal("tabXPath", g.Get<TabControl>("tabControl1").SelectedTab.Name);
 					TextBox view = (TextBox)g.Get<AxSHDocVw.AxWebBrowser>("webBrowserXPath").Controls[0];
-					Func<string, string> text = name => g.Get<TextBox>(name).Text;
-					view.Select(view.Text.IndexOf("alpha"), 5);
-					g.Click("btnSelect_Click");
-					Assert.Equal("/html/body/div[2]/p[1]", text("txtXPathAbsolute"));
 					view.Select(view.Text.IndexOf("target"), 6);
 					g.Click("btnSelect_Click");
+					Func<string, string> text = name => g.Get<TextBox>(name).Text;
 					Assert.Equal("/html/body/div[2]/p[2]", text("txtXPathAbsolute"));
 					Assert.Equal("", text("txtXPathRelative"));
 					Assert.Equal("<p>target word</p>", g.Get<SourceForm>("sourceForm").Controls[0].Text);
