@@ -63,11 +63,14 @@ namespace mshtml
 	public class HtmlSourceDocument : HTMLDocument, DispHTMLDocument, IHTMLSelectionObject, IHTMLTxtRange
 	{
 		HtmlAgilityPack.HtmlDocument html = new HtmlAgilityPack.HtmlDocument();
+		// An untouched copy for finding positions, as a border set on an element of html lengthens it there.
+		HtmlAgilityPack.HtmlDocument shown = new HtmlAgilityPack.HtmlDocument();
 		TextBox view;
 
 		public HtmlSourceDocument(string source, TextBox view)
 		{
 			html.LoadHtml(source);
+			shown.LoadHtml(source);
 			this.view = view;
 		}
 
@@ -84,9 +87,6 @@ namespace mshtml
 		{
 			int start = view.SelectionStart;
 			int end = start + view.SelectionLength;
-			// Positions are found in the shown text, as a border set on an element lengthens it here.
-			HtmlAgilityPack.HtmlDocument shown = new HtmlAgilityPack.HtmlDocument();
-			shown.LoadHtml(view.Text);
 			HtmlNode node = shown.DocumentNode;
 			bool found = true;
 			while(found) {
