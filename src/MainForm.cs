@@ -2974,7 +2974,7 @@ namespace kawagarasu
 			// message names the first such row by column 1 (Title).
 			DataRow[] errRows = dSKS.Page.Select("AUTHTYPE <> '' AND (USER = '' OR PASSWORDVALUE = '')");
 			if(errRows.Length>0) {
-				MessageBox.Show(string.Format("「{0}」\nで認証する場合はユーザ・パスワードを設定してください。",errRows[0][1]));
+				MessageBox.Show(string.Format("「{0}」\nで認証する場合はユーザ・パスワードを設定してください。",errRows[0][COL_IDX_TITLE]));
 				return;
 			}
 
@@ -3858,7 +3858,7 @@ namespace kawagarasu
 		void toolStripMenuItem1_Click(object sender, EventArgs e)
 		{
 			if(dataGridView1.SelectedRows.Count>0) {
-				string url = dataGridView1.SelectedRows[0].Cells[0].Value.ToString();
+				string url = dataGridView1.SelectedRows[0].Cells[COL_IDX_URL].Value.ToString();
 				// Copy() is selected on, so the row handed to diffTest is detached from the live
 				// bound table.
 				DSKS.PageRow[] prs = (DSKS.PageRow[])dSKS.Page.Copy().Select(String.Format("url = '{0}'", url.Replace("'", "''")));
@@ -3907,7 +3907,7 @@ namespace kawagarasu
 				txtXPathAbsolute.Clear();
 				txtXPathRelative.Clear();
 				txtXPath.Clear();
-				string url = dataGridView1.SelectedRows[0].Cells[0].Value.ToString();
+				string url = dataGridView1.SelectedRows[0].Cells[COL_IDX_URL].Value.ToString();
 				DSKS.PageRow[] prs = (DSKS.PageRow[])dSKS.Page.Copy().Select(String.Format("url = '{0}'", url.Replace("'", "''")));
 				if(prs.Length == 1) {
 					lastSelectedRow=dataGridView1.SelectedRows[0];

@@ -160,15 +160,15 @@ namespace kawagarasu
 					web.Headers[HttpRequestHeader.UserAgent] = form.UserAgent;
 				}
 
-				if (getCellValue(row, 10) != string.Empty)
+				if (getCellValue(row, MainForm.COL_IDX_AUTH_TYPE) != string.Empty)
 				{
 					// パスワードは他の保存するパスワードと同じく符号化して保存されている(PasswordValue)
 					string password;
-					if (!Util.TryDec(getCellValue(row, 13), out password))
+					if (!Util.TryDec(getCellValue(row, MainForm.COL_IDX_PASSWORD_VALUE), out password))
 					{
-						password = getCellValue(row, 13);
+						password = getCellValue(row, MainForm.COL_IDX_PASSWORD_VALUE);
 					}
-					web.Credentials = new NetworkCredential(getCellValue(row, 11), password);
+					web.Credentials = new NetworkCredential(getCellValue(row, MainForm.COL_IDX_USER), password);
 				}
 				string md5 = Util.toMd5(url);
 				String fileName = md5 + ".html";
@@ -197,7 +197,7 @@ namespace kawagarasu
 								DataRow[] rows = form.getChangesDataSet().ChangedData.Select(String.Format("url='{0}'", escapeFilterValue(url)));
 								if (rows != null && rows.Length > 0)
 								{
-									object tmpContentLength = rows[0][3];
+									object tmpContentLength = rows[0][MainForm.COL_IDX_CONTENT_LENGTH];
 									if (tmpContentLength != null && tmpContentLength != DBNull.Value)
 									{
 										if ((int)tmpContentLength == parseInt)
@@ -291,7 +291,7 @@ namespace kawagarasu
 						oldXmlDoc.LoadXml(checkType.getEmptyString());
 					}
 
-					string exceptXpath = getCellValue(row, 6);
+					string exceptXpath = getCellValue(row, MainForm.COL_IDX_CHECK_EXCLUDE_XPATH);
 					if (exceptXpath != string.Empty)
 					{
 						try
@@ -326,11 +326,11 @@ namespace kawagarasu
 						}
 					}
 
-					string checkTargetXpath = getCellValue(row, 5);
+					string checkTargetXpath = getCellValue(row, MainForm.COL_IDX_CHECK_XPATH);
 					if (checkTargetXpath == string.Empty)
 					{
-						string checkStrStart = getCellValue(row, 7);
-						string checkStrEnd = getCellValue(row, 8);
+						string checkStrStart = getCellValue(row, MainForm.COL_IDX_CHECK_START);
+						string checkStrEnd = getCellValue(row, MainForm.COL_IDX_CHECK_END);
 						newStr = newXmlDoc.InnerXml;
 						oldStr = oldXmlDoc.InnerXml;
 						if (checkStrStart != string.Empty)
@@ -411,8 +411,8 @@ namespace kawagarasu
 					newStr = Regex.Replace(newStr, "&lt;.*?&gt;", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
 					oldStr = Regex.Replace(oldStr, "<.*?>", string.Empty, RegexOptions.Singleline);
 					newStr = Regex.Replace(newStr, "<.*?>", string.Empty, RegexOptions.Singleline);
-					oldStr = removeIgnoreString(oldStr, getCellValue(row, 9), form.isRegIgnoreStr());
-					newStr = removeIgnoreString(newStr, getCellValue(row, 9), form.isRegIgnoreStr());
+					oldStr = removeIgnoreString(oldStr, getCellValue(row, MainForm.COL_IDX_IGNORE), form.isRegIgnoreStr());
+					newStr = removeIgnoreString(newStr, getCellValue(row, MainForm.COL_IDX_IGNORE), form.isRegIgnoreStr());
 				}
 				else
 				{
@@ -452,7 +452,7 @@ namespace kawagarasu
 						oldNode = oldDoc.DocumentNode;
 					}
 
-					string exceptXpath = getCellValue(row, 6);
+					string exceptXpath = getCellValue(row, MainForm.COL_IDX_CHECK_EXCLUDE_XPATH);
 					if (exceptXpath != string.Empty)
 					{
 						try
@@ -489,11 +489,11 @@ namespace kawagarasu
 						}
 					}
 
-					string checkTargetXpath = getCellValue(row, 5);
+					string checkTargetXpath = getCellValue(row, MainForm.COL_IDX_CHECK_XPATH);
 					if (checkTargetXpath == string.Empty)
 					{
-						string checkStrStart = getCellValue(row, 7);
-						string checkStrEnd = getCellValue(row, 8);
+						string checkStrStart = getCellValue(row, MainForm.COL_IDX_CHECK_START);
+						string checkStrEnd = getCellValue(row, MainForm.COL_IDX_CHECK_END);
 						if (checkStrStart != string.Empty || checkStrEnd != string.Empty)
 						{
 							newStr = newNode.InnerHtml;
@@ -622,8 +622,8 @@ namespace kawagarasu
 					originalHtml = newNode.InnerHtml;
 					newStr = Regex.Replace(originalHtml, "<.*?>", string.Empty, RegexOptions.Singleline);
 					
-					oldStr = removeIgnoreString(oldStr, getCellValue(row, 9), form.isRegIgnoreStr());
-					newStr = removeIgnoreString(newStr, getCellValue(row, 9), form.isRegIgnoreStr());
+					oldStr = removeIgnoreString(oldStr, getCellValue(row, MainForm.COL_IDX_IGNORE), form.isRegIgnoreStr());
+					newStr = removeIgnoreString(newStr, getCellValue(row, MainForm.COL_IDX_IGNORE), form.isRegIgnoreStr());
 					oldStr = Regex.Replace(oldStr, "<!--.*?-->", string.Empty, RegexOptions.Singleline);
 					newStr = Regex.Replace(newStr, "<!--.*?-->", string.Empty, RegexOptions.Singleline);
 				}
@@ -764,7 +764,7 @@ namespace kawagarasu
 								changedDataRow.UpdateDT = lastModified;
 								changedDataRow.NextCheckLong = lastModified.Ticks;
 								changedDataRow.Diff = diffStr;
-								changedDataRow[4] = row.Group;
+								changedDataRow[MainForm.COL_IDX_GROUP_CHANGES] = row.Group;
 								if (contentLength == 0)
 								{
 									changedDataRow.ContentLength = webBuf.Length;
@@ -813,7 +813,7 @@ namespace kawagarasu
 							ChangesDataSet.ChangedDataRow changedDataRow = (ChangesDataSet.ChangedDataRow)cdr;
 							if (isPageGroupSettingUpdatedt)
 							{
-								changedDataRow[4] = row.Group;
+								changedDataRow[MainForm.COL_IDX_GROUP_CHANGES] = row.Group;
 							}
 
 							if (form.IsAjustInterval && !sync && !isSkip)
@@ -1059,7 +1059,7 @@ namespace kawagarasu
 							Dictionary<string, string> groupDic = new Dictionary<string, string>();
 							foreach (DataRow row in targetPageDataTable.Select())
 							{
-								string group = (string)row[2];
+								string group = (string)row[MainForm.COL_IDX_GROUP];
 								groupDic[group] = group;
 							}
 
@@ -1106,7 +1106,7 @@ namespace kawagarasu
 										ChangesDataSet.ChangedDataRow crow = (ChangesDataSet.ChangedDataRow)r;
 
 										PageData changedData = new PageData();
-										string url = getCellValue(crow, 0);
+										string url = getCellValue(crow, MainForm.COL_IDX_URL);
 										bool isDeletedUrl = true;
 										String originalUrl = null;
 										foreach (DataRow row in targetPageDataTable.Select(String.Format("url='{0}'", escapeFilterValue(url))))
@@ -1114,15 +1114,15 @@ namespace kawagarasu
 											if (row.RowState != DataRowState.Deleted)
 											{
 												isDeletedUrl = false;
-												changedData.title = getCellValue(row, 1);
-												originalUrl = getCellValue(row, 4);
+												changedData.title = getCellValue(row, MainForm.COL_IDX_TITLE);
+												originalUrl = getCellValue(row, MainForm.COL_IDX_LINK_URL);
 											}
 										}
 
 										if (!isDeletedUrl)
 										{
-											changedData.diff = getCellValue(crow, 2);
-											DateTime dt = (DateTime)crow[1];
+											changedData.diff = getCellValue(crow, MainForm.COL_IDX_DIFF);
+											DateTime dt = (DateTime)crow[MainForm.COL_IDX_UPDATE];
 											changedData.updated = dt.ToString();
 											if (originalUrl != null && originalUrl != string.Empty)
 											{
@@ -1142,8 +1142,8 @@ namespace kawagarasu
 												url = url + "?" + dt.Ticks;
 											}
 											changedData.url = url;
-											changedData.group = getCellValue(crow, 4);
-											changedData.checkDatetime = getCellValue(crow, 5);
+											changedData.group = getCellValue(crow, MainForm.COL_IDX_GROUP_CHANGES);
+											changedData.checkDatetime = getCellValue(crow, MainForm.COL_IDX_CHECK_DATETIME);
 											changesArray.Add(changedData);
 										}
 									}

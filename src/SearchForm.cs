@@ -21,16 +21,16 @@ namespace kawagarasu
         {
             InitializeComponent();
 
-            cols["URL"] = 0;
-            cols["タイトル"] = 1;
-            cols["グループ"] = 2;
-            cols["コメント"] = 3;
-            cols["リンクURL"] = 4;
-            cols["更新チェックXPath"] = 5;
-            cols["除外XPath"] = 6;
-            cols["更新チェック開始文字列"] = 7;
-            cols["更新チェック終了文字列"] = 8;
-            cols["無視文字列"] = 9;
+            cols["URL"] = MainForm.COL_IDX_URL;
+            cols["タイトル"] = MainForm.COL_IDX_TITLE;
+            cols["グループ"] = MainForm.COL_IDX_GROUP;
+            cols["コメント"] = MainForm.COL_IDX_COMMENT;
+            cols["リンクURL"] = MainForm.COL_IDX_LINK_URL;
+            cols["更新チェックXPath"] = MainForm.COL_IDX_CHECK_XPATH;
+            cols["除外XPath"] = MainForm.COL_IDX_CHECK_EXCLUDE_XPATH;
+            cols["更新チェック開始文字列"] = MainForm.COL_IDX_CHECK_START;
+            cols["更新チェック終了文字列"] = MainForm.COL_IDX_CHECK_END;
+            cols["無視文字列"] = MainForm.COL_IDX_IGNORE;
         }
 
         private void SearchForm_KeyDown(object sender, KeyEventArgs e)
