@@ -84,7 +84,7 @@ namespace kawagarasu
 		private delegate void resetStepDelegate(int maximum, string msg);
 		private delegate void showMessageDelegate(string msg);
 
-		SearchForm sFrom;
+		SearchForm searchForm;
 		PageCheker pageChecker;
 		bool pageDefChanged = false;
 		bool isPageGroupSettingUpdated = false;
@@ -2898,8 +2898,8 @@ namespace kawagarasu
 				// A 401 response is not reported as an error, so pages behind authentication can
 				// still be added and credentials set later in the grid.
 				if(ex.Response is System.Net.HttpWebResponse) {
-					System.Net.HttpWebResponse hwesponse = (System.Net.HttpWebResponse)ex.Response;
-					if(hwesponse.StatusCode!=System.Net.HttpStatusCode.Unauthorized) {
+					System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)ex.Response;
+					if(response.StatusCode!=System.Net.HttpStatusCode.Unauthorized) {
 						string msg = ex.Message + "\n" + ex.StackTrace;
 						Console.WriteLine(msg);
 						MessageBox.Show(ex.Message, "かわがらす");
@@ -3371,10 +3371,10 @@ namespace kawagarasu
 			this.Enabled=false;
 			try {
 				resetStep(dSKS.Page.Rows.Count, "更新チェック中");
-				CheckResult dummy;
-				pageChecker.runNow(true, out dummy, checkingIdx);
+				CheckResult result;
+				pageChecker.runNow(true, out result, checkingIdx);
 				// The result page is shown unless the run ended in a connection error.
-				if(dummy!=CheckResult.ConnectionError) {
+				if(result!=CheckResult.ConnectionError) {
 					axWebBrowser1.Navigate(getHtmlPath());
 					tabControl1.SelectTab("tabBrowser");
 				}
@@ -3758,7 +3758,7 @@ namespace kawagarasu
 					new Microsoft.VisualBasic.FileIO.TextFieldParser(new StringReader(Clipboard.GetText()));
 				parser.Delimiters = new string[]{"\t"};
 				parser.TextFieldType=Microsoft.VisualBasic.FileIO.FieldType.Delimited;
-				Dictionary<string, object[]> strories = new Dictionary<string, object[]>();
+				Dictionary<string, object[]> pastedRows = new Dictionary<string, object[]>();
 				while(!parser.EndOfData) {
 					string[] rows = parser.ReadFields();
 					if(first) {
@@ -3781,12 +3781,12 @@ namespace kawagarasu
 						MessageBox.Show(rows[0] + " のデータが存在しません。");
 						return;
 					}
-					strories[rows[0]] = new object[]{rows, prs[0]};
+					pastedRows[rows[0]] = new object[]{rows, prs[0]};
 				}
 				// The count of distinct URLs pasted must equal the grid's row count, so every page
 				// must be present. Duplicate URLs collapse into one entry and then fail this
 				// check.
-				if(dataGridView1.Rows.Count != strories.Count) {
+				if(dataGridView1.Rows.Count != pastedRows.Count) {
 					MessageBox.Show("データ件数が合いません。");
 					return;
 				}
@@ -3798,8 +3798,8 @@ namespace kawagarasu
 				foreach(string authType in AuthType.Items) {
 					authTypeNames[authType]=authType;
 				}
-				foreach(string url in strories.Keys) {
-					object[] data = strories[url];
+				foreach(string url in pastedRows.Keys) {
+					object[] data = pastedRows[url];
 					string[] row = (string[])data[0];
 					DSKS.PageRow page = (DSKS.PageRow)data[1];
 					// Group and auth type are applied only when the value is one of the known
@@ -4128,11 +4128,11 @@ namespace kawagarasu
 
 		void menuSearch_Click(object sender, EventArgs e)
 		{
-			if(sFrom ==null || sFrom.IsDisposed) {
-				sFrom = new SearchForm();
-				sFrom.Show(this);
+			if(searchForm ==null || searchForm.IsDisposed) {
+				searchForm = new SearchForm();
+				searchForm.Show(this);
 			} else {
-				sFrom.Focus();
+				searchForm.Focus();
 			}
 		}
 

@@ -76,7 +76,7 @@ namespace kawagarasu
 			return value.Replace("'", "''");
 		}
 
-		private void check(DirectoryInfo di, bool sync, Dictionary<string, FileInfo> dic, int maxLiseSize, bool isPageGroupSettingUpdatedt)
+		private void check(DirectoryInfo di, bool sync, Dictionary<string, FileInfo> dic, int maxLineSize, bool isPageGroupSettingUpdated)
 		{
 			DiffPlex.IDiffer differ = new Differ();
 			while (pageQueue.Count > 0)
@@ -109,7 +109,7 @@ namespace kawagarasu
 						progressCount++;
 						progressCountLocal = progressCount;
 					}
-					diff(row, sync, false, di, dic, maxLiseSize, isPageGroupSettingUpdatedt, differ, progressCountLocal);
+					diff(row, sync, false, di, dic, maxLineSize, isPageGroupSettingUpdated, differ, progressCountLocal);
 				}
 				catch (Exception ex)
 				{
@@ -129,7 +129,7 @@ namespace kawagarasu
 			return diff(row, true, true, form.getDataDir(), null, 0, false, new Differ(), 0);
 		}
 		private object threadLockObject = new object();
-		private string diff(DSKS.PageRow row, bool sync, bool isTest, DirectoryInfo di, Dictionary<string, FileInfo> dic, int maxLiseSize, bool isPageGroupSettingUpdatedt, DiffPlex.IDiffer differ, int progressCountLocal)
+		private string diff(DSKS.PageRow row, bool sync, bool isTest, DirectoryInfo di, Dictionary<string, FileInfo> dic, int maxLineSize, bool isPageGroupSettingUpdated, DiffPlex.IDiffer differ, int progressCountLocal)
 		{
 			string url = null;
 
@@ -638,7 +638,7 @@ namespace kawagarasu
 				if (lines.Count > 0)
 				{
 					isUpdated = true;
-					string diffStr = Generate(lineDiff, maxLiseSize, originalHtml);
+					string diffStr = Generate(lineDiff, maxLineSize, originalHtml);
 					if (diffStr.Length > 0)
 					{
 						using (FileStream fs = new FileStream(filePath, FileMode.Create))
@@ -811,7 +811,7 @@ namespace kawagarasu
 						foreach (DataRow cdr in form.getChangesDataSet().ChangedData.Select(string.Format("url='{0}'", escapeFilterValue(url))))
 						{
 							ChangesDataSet.ChangedDataRow changedDataRow = (ChangesDataSet.ChangedDataRow)cdr;
-							if (isPageGroupSettingUpdatedt)
+							if (isPageGroupSettingUpdated)
 							{
 								changedDataRow[MainForm.COL_IDX_GROUP_CHANGES] = row.Group;
 							}
@@ -919,7 +919,7 @@ namespace kawagarasu
 			}
 		}
 
-		delegate void ThreadMethodDelegate(DirectoryInfo di, bool sync, Dictionary<string, FileInfo> dic, int maxLiseSize, bool isPageGroupSettingUpdated);
+		delegate void ThreadMethodDelegate(DirectoryInfo di, bool sync, Dictionary<string, FileInfo> dic, int maxLineSize, bool isPageGroupSettingUpdated);
 		public string runNow(bool sync, out CheckResult result, int lockCounter)
 		{
 
@@ -977,7 +977,7 @@ namespace kawagarasu
 					}
 
 					IDiffer differ = new Differ();
-					int maxLiseSize = form.getCharSize();
+					int maxLineSize = form.getCharSize();
 					checkLog.TotalCount = form.getDataSource().Page.Rows.Count;
 
 					DSKS.PageDataTable targetPageDataTable = null;
@@ -1018,7 +1018,7 @@ namespace kawagarasu
 					for (int i = 0; i < delegates.Length; i++)
 					{
 						delegates[i] = check;
-						results[i] = delegates[i].BeginInvoke(di, sync, dic, maxLiseSize, isPageGroupSettingUpdated, null, null);
+						results[i] = delegates[i].BeginInvoke(di, sync, dic, maxLineSize, isPageGroupSettingUpdated, null, null);
 					}
 
 					foreach (IAsyncResult r in results)
@@ -1461,7 +1461,7 @@ namespace kawagarasu
 			string changeStr = null;
 
 			int curLen = 0;
-			int incirLen = 0;
+			int changeLen = 0;
 			bool isOver = false;
 			foreach (DiffBlock block in lineDiff.DiffBlocks)
 			{
@@ -1474,8 +1474,8 @@ namespace kawagarasu
 						changeStr = changeStr.Trim(new char[] { ' ', '　', '\t' });
 						if (changeStr != string.Empty && !changeStr.Equals("&nbsp;", StringComparison.OrdinalIgnoreCase))
 						{
-							incirLen = changeStr.Length;
-							if (curLen + incirLen > maxLineSize)
+							changeLen = changeStr.Length;
+							if (curLen + changeLen > maxLineSize)
 							{
 								sb.Append(encodeText(changeStr.Substring(0, maxLineSize - curLen)));
 								isOver = true;
@@ -1484,7 +1484,7 @@ namespace kawagarasu
 							else
 							{
 								sb.AppendLine(encodeText(changeStr) + "<br/>");
-								curLen += incirLen;
+								curLen += changeLen;
 							}
 						}
 					}
@@ -1509,8 +1509,8 @@ namespace kawagarasu
 						changeStr = changeStr.Trim(new char[] { ' ', '　', '\t' });
 						if (changeStr != string.Empty && !changeStr.Equals("&nbsp;", StringComparison.OrdinalIgnoreCase))
 						{
-							incirLen = changeStr.Length;
-							if (curLen + incirLen > maxLineSize)
+							changeLen = changeStr.Length;
+							if (curLen + changeLen > maxLineSize)
 							{
 								sb.Append(encodeText(changeStr.Substring(0, maxLineSize - curLen)));
 								isOver = true;
@@ -1519,7 +1519,7 @@ namespace kawagarasu
 							else
 							{
 								sb.AppendLine(encodeText(changeStr) + "<br/>");
-								curLen += incirLen;
+								curLen += changeLen;
 							}
 						}
 					}

@@ -118,7 +118,7 @@ namespace Tests
 			Gui.Run(g => {
 				foreach(string u in new[] {"http://x/apple", "http://x/banana", "http://x/apricot"}) g.AddAnyway(u);
 				g.Click("menuSearch_Click");
-				SearchForm f = g.Get<SearchForm>("sFrom");
+				SearchForm f = g.Get<SearchForm>("searchForm");
 				Func<string, Control> c = name => f.Controls.Find(name, true)[0];
 				Func<string> search = () => {
 					typeof(SearchForm).GetMethod("btnSearch_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] {null, null});
