@@ -82,8 +82,6 @@ namespace kawagarasu
 
         private void SearchForm_Shown(object sender, EventArgs e)
         {
-            MainForm mf = (MainForm)Owner;
-
             // Any unrecognised saved value falls back to looping.
             switch (Properties.Settings.Default.SearchMode)
             {
@@ -101,11 +99,11 @@ namespace kawagarasu
 
         private void SearchForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            int w = 0;
-            if (radFin.Checked) w = 2;
-            else if (radConfirm.Checked) w = 1;
+            int mode = 0;
+            if (radFin.Checked) mode = 2;
+            else if (radConfirm.Checked) mode = 1;
             // Stored as the same 0/1/2 codes read back in SearchForm_Shown.
-            Properties.Settings.Default.SearchMode = w;
+            Properties.Settings.Default.SearchMode = mode;
         }
 
         private void txtSearchText_KeyDown(object sender, KeyEventArgs e)
