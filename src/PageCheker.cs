@@ -272,14 +272,12 @@ namespace kawagarasu
 
 				if (checkType is CheckTypeTextXml)
 				{
-					XmlDocument newXmlDoc = null;
 					XmlDocument oldXmlDoc = null;
 
 					newStr = Util.removePrefix(newStr);
-					newXmlDoc = new XmlDocument();
+					XmlDocument newXmlDoc = new XmlDocument();
 					newXmlDoc.LoadXml(newStr);
 
-					oldXmlDoc = null;
 					if (oldStr != string.Empty)
 					{
 						oldXmlDoc = new XmlDocument();
@@ -416,10 +414,8 @@ namespace kawagarasu
 				}
 				else
 				{
-					HtmlAgilityPack.HtmlDocument newDoc = null;
-					HtmlAgilityPack.HtmlDocument oldDoc = null;
-					newDoc = new HtmlAgilityPack.HtmlDocument();
-					oldDoc = new HtmlAgilityPack.HtmlDocument();
+					HtmlAgilityPack.HtmlDocument newDoc = new HtmlAgilityPack.HtmlDocument();
+					HtmlAgilityPack.HtmlDocument oldDoc = new HtmlAgilityPack.HtmlDocument();
 					newDoc.LoadHtml(newStr);
 					oldDoc.LoadHtml(oldStr);
 
@@ -727,8 +723,7 @@ namespace kawagarasu
 								}
 								if (form.RetentionPeriod >= 0)
 								{
-									DateTime retentionPeriodFromDt = DateTime.Now;
-									retentionPeriodFromDt = retentionPeriodFromDt.AddDays(-1 * form.RetentionPeriod);
+									DateTime retentionPeriodFromDt = DateTime.Now.AddDays(-1 * form.RetentionPeriod);
 									string retentionPeriodTargetFileName = retentionPeriodFromDt.ToString("yyyyMMdd_HHmm_ssfff") + ".html";
 									foreach (string key in sorted.Keys)
 									{
@@ -747,8 +742,7 @@ namespace kawagarasu
 							DataRow[] drArr = form.getChangesDataSet().ChangedData.Select(String.Format("url='{0}'", escapeFilterValue(url)));
 							if (drArr == null || drArr.Length == 0)
 							{
-								ChangesDataSet.ChangedDataRow newRow;
-								newRow = form.getChangesDataSet().ChangedData.NewChangedDataRow();
+								ChangesDataSet.ChangedDataRow newRow = form.getChangesDataSet().ChangedData.NewChangedDataRow();
 								newRow.Url = url;
 								newRow.UpdateDT = lastModified;
 								newRow.NextCheckLong = 0;
